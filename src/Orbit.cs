@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Orbit : MonoBehaviour
+{
+    /// <summary>
+    /// Public, so the Inspector value overrides this default of ten.
+    /// </summary>
+    public float degreesPerSecond = 10.0f;
+
+    void Update()
+    {
+    }
+}
