@@ -9,5 +9,6 @@ public class Orbit : MonoBehaviour
 
     void Update()
     {
+        transform.Rotate(0, degreesPerSecond * Time.deltaTime, 0);
     }
 }
