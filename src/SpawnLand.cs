@@ -46,6 +46,7 @@ public class SpawnLand : MonoBehaviour
         // this x must track the newest piece or gaps stack from the wrong origin.
         landPosition = new Vector3(0, 0, 40);
         startPosition = new Vector3(0, 3, 40);
+        GenerateStartPiece();
 
     }
 

@@ -23,6 +23,27 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		File.Delete(prefsFile);
+		File.Delete(Environment.GetEnvironmentVariable("PLAYERPREFS_PATH"));
+	}
+
+	protected static UIControl UI
+	{
+		get { return Get<UIControl>("GameController"); }
+	}
+
+	/// <summary>
+	/// The game quits (saving the prefs, as the engine does, unless it is cut off) and starts again
+	/// from the saved file.
+	/// </summary>
+	protected static void Relaunch(bool quitCleanly = true)
+	{
+		if (quitCleanly)
+			PlayerPrefs.Save();
+		string copy = Path.GetTempFileName();
+		File.Copy(Environment.GetEnvironmentVariable("PLAYERPREFS_PATH"), copy, true);
+		File.Delete(Environment.GetEnvironmentVariable("PLAYERPREFS_PATH"));
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", copy);
+		Load();
 	}
 
 	/// <summary>Loads the scene and runs its first frame, as the example does.</summary>
