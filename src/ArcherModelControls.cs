@@ -71,7 +71,7 @@ public class ArcherModelControls : MonoBehaviour {
 	/// Every SecurePlayerPrefs read and write here must pass this same value, or saved ownership,
 	/// gear and the gem balance will not read back.
 	/// </summary>
-	private string password = "YOUR_PREFS_PASSWORD";
+	private string password = "ENCRYPTION_PASSWORD_PLACEHOLDER";
 	/// <summary>
 	/// The order matters because purchases index into this array. Colour choice n uses entry n-1
 	/// (0..8), armour n uses n+8 (9..11) and bow n uses n+11 (12..14). So at least 15 entries are
@@ -108,6 +108,7 @@ public class ArcherModelControls : MonoBehaviour {
 		// already late enough.
 		CreateLookupForCostumeStatus();
 		CreateCostTable();
+		LoadPlayerApperance();
 	}
 
 	/// <summary>
