@@ -303,6 +303,7 @@ public class UIControl : MonoBehaviour {
 		} else {
 			checkMarkVibration.enabled = true;
 		}
+		PlayerPrefs.SetInt ("vibrationsettings", checkMarkVibration.enabled ? 0 : 1);
 	}
 
 	//Method to reset the tutorial, player wont skip it next time they play
@@ -318,6 +319,7 @@ public class UIControl : MonoBehaviour {
 	}
 	public void DeactivateTutorial(){
 		tutorialPanel.SetActive (false);
+		PlayerPrefs.SetInt ("tutorial", 1);
 	}
 	public void SetTutorialTextToSwing(){
 		tutorialText.text = "Tap the left side of screen again to engage your hook! \n Don't forget, timing is important";
