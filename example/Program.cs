@@ -34,7 +34,13 @@ while (true)
 			for (int i = int.Parse(words[1]); i > 0; i--)
 				Engine.Frame();
 		else if (words[0] == "touch")
-			Engine.objects.Find(o => o.activeSelf && o.name == words[1]).SendMessage("OnTriggerEnter", GameObject.FindGameObjectWithTag("Player").GetComponent<Collider>());
+		{
+			GameObject touched = Engine.objects.Find(o => o.activeSelf && o.name == words[1]);
+			if (touched == null)
+				Console.WriteLine("No active object named " + words[1]);
+			else
+				touched.SendMessage("OnTriggerEnter", GameObject.FindGameObjectWithTag("Player").GetComponent<Collider>());
+		}
 		else if (words[0] == "show")
 			Show();
 		else if (words[0].Contains('.'))

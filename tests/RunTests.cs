@@ -192,6 +192,7 @@ public class RunTests : GameTest
 		Touch(heart);
 
 		Assert.True(UI.heart3.enabled);
+		Assert.Equal(3, Get<CharacterMovement>("Player").hitPoints);
 		Assert.False(heart.activeSelf);
 	}
 
