@@ -96,6 +96,8 @@ static void Show()
 			Console.WriteLine("text " + shown.name + ": \"" + text.text + "\"");
 	}
 	Console.WriteLine("images: " + string.Join(" ", Engine.objects.Where(o => Scene.Shown(o) && o.GetComponent<Image>() != null && o.GetComponent<Image>().enabled).Select(o => o.name)));
+	GameObject archer = GameObject.FindGameObjectWithTag("InGameArcherColor");
+	Console.WriteLine("archer: " + archer.GetComponent<PlayerApperance>().archerMaterial.GetTexture("_MainTex").name + " cloak, " + archer.GetComponent<SkinnedMeshRenderer>().sharedMesh.name + ", " + GameObject.FindGameObjectWithTag("Bow").GetComponent<MeshFilter>().sharedMesh.name);
 	Console.WriteLine("player x: " + GameObject.FindGameObjectWithTag("Player").transform.position.x.ToString("0.0", CultureInfo.InvariantCulture));
 	foreach (string tag in new[] { "LandPrefab", "Gem", "PowerUp", "Enemy" })
 		Console.WriteLine(tag + ": " + string.Join(", ", GameObject.FindGameObjectsWithTag(tag).Select(o => o.name + " at " + o.transform.position.x.ToString("0.0", CultureInfo.InvariantCulture))));

@@ -83,6 +83,7 @@ public static class Scene
 		GameObject archer = Make("archer", "InGameArcherColor");
 		PlayerApperance looks = archer.AddComponent<PlayerApperance>();
 		looks.archerMaterial = new Material { name = "archerMaterial" };
+		looks.archerMaterial.SetTexture("_MainTex", cloaks[0]);
 		looks.cloakTextures = cloaks;
 		looks.armorMeshes = armor;
 		archer.AddComponent<SkinnedMeshRenderer>().sharedMesh = armor[0];
