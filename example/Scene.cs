@@ -96,7 +96,9 @@ public static class Scene
 		Fill(end, ui.endGamePanel);
 		end.newHighScoreText.text = "New high score!";
 		ui.characterApperancePanel = Make("characterApperancePanel");
-		ArcherModelControls shop = ui.characterApperancePanel.AddComponent<ArcherModelControls>();
+		// The shop's preview model, seen through the model camera, is active from the load, so its
+		// Awake puts the saved gear back on the in-game archer at once.
+		ArcherModelControls shop = Make("archerModel").AddComponent<ArcherModelControls>();
 		for (int i = 0; i < 10; i++)
 			typeof(ArcherModelControls).GetField(Cloaks[i] + "Texture").SetValue(shop, cloaks[i]);
 		for (int i = 0; i < 4; i++)

@@ -5,7 +5,7 @@ public class ShopTests : GameTest
 {
 	private static ArcherModelControls Shop
 	{
-		get { return Named("characterApperancePanel").GetComponent<ArcherModelControls>(); }
+		get { return Named("archerModel").GetComponent<ArcherModelControls>(); }
 	}
 
 	private static void Earn(int ads)
@@ -117,8 +117,6 @@ public class ShopTests : GameTest
 		Assert.Equal(" 10", UI.gemText.text);
 
 		Relaunch();
-		Assert.Equal("meshCopper", Get<SkinnedMeshRenderer>("InGameArcherColor").sharedMesh.name);
-		UI.TriggerCharacterApperanceMenu();
 		Assert.Equal("meshIron", Get<SkinnedMeshRenderer>("InGameArcherColor").sharedMesh.name);
 		Assert.Equal("bowGold", Get<MeshFilter>("Bow").sharedMesh.name);
 		Assert.Equal(" 10", UI.gemText.text);
