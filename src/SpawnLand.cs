@@ -595,9 +595,8 @@ public class SpawnLand : MonoBehaviour
         if (season == "winter")
         {
             int i;
-            // No new landHeight is drawn here, so winter pieces reuse whatever height the previous
-            // season block last set.
             i = Random.Range(1, 11);
+            landHeight = Random.Range(-3, 3);
 
             while (i == lastRandomNumber || i == secondLastRandomNumber)
             {
