@@ -40,8 +40,9 @@ public static class SecurePlayerPrefs
     /// </summary>
     public static string GetString(string key, string defaultValue, string password)
     {
-        if (HasKey(key))
-            return GetString(key, password);
+        string value;
+        if (HasKey(key) && new DESEncryption().TryDecrypt(PlayerPrefs.GetString(GenerateMD5(key)), password, out value))
+            return value;
         return defaultValue;
     }
 
