@@ -56,7 +56,7 @@ public class DESEncryption : IEncryption
             Byte[] totalStreamBytes = Convert.FromBase64String(cipherText);
             using (var totalStream = new MemoryStream(totalStreamBytes))
             {
-                DESCryptoServiceProvider desProvider = new DESCryptoServiceProvider();
+                using DESCryptoServiceProvider desProvider = new DESCryptoServiceProvider();
 
                 byte[] iv = new byte[8];
                 totalStream.Read(iv, 0, iv.Length);

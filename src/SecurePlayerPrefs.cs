@@ -55,7 +55,7 @@ public static class SecurePlayerPrefs
     
     private static string GenerateMD5(string text)
     {
-        var algorithm = MD5.Create();
+        using var algorithm = MD5.Create();
         var buffer = Encoding.UTF8.GetBytes(text);
         byte[] hashedBuffer = algorithm.ComputeHash(buffer);
         StringBuilder s = new StringBuilder();
