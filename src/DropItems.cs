@@ -23,21 +23,21 @@ public class DropItems : MonoBehaviour {
     }
 	public void DropItem (Vector3 itemSpawn) {
         // The integer Range excludes its maximum, so both rolls are 1 to 100.
-        int landId = UnityEngine.Random.Range(1, 101);
-        int itemType = UnityEngine.Random.Range(1, 101);
+        int itemRoll = UnityEngine.Random.Range(1, 101);
+        int dropRoll = UnityEngine.Random.Range(1, 101);
         // Only rolls of 30 to 80 (51 in 100) drop anything.
-        if (itemType >= 30 && itemType <= 80)
+        if (dropRoll >= 30 && dropRoll <= 80)
         {
             //Item is a gem
-            if (landId <= 20)
+            if (itemRoll <= 20)
             {
                 tempItemHolder = itemPool.GetGem();
                 itemSpawn.y += 0.5f;
                 tempItemHolder.transform.position = itemSpawn;
                 tempItemHolder.SetActive(true);
             }
-            // While doubleHook is true, land rolls of 21 to 60 spawn nothing.
-            if (landId >= 21 && landId <= 60 && doubleHook == false)
+            // While doubleHook is true, item rolls of 21 to 60 spawn nothing.
+            if (itemRoll >= 21 && itemRoll <= 60 && doubleHook == false)
             {
                 tempItemHolder = itemPool.GetPowerUp(0);
                 itemSpawn.y += 1;
@@ -45,7 +45,7 @@ public class DropItems : MonoBehaviour {
                 tempItemHolder.SetActive(true);
             }
             //Item is a heart
-            if (landId >= 61)
+            if (itemRoll >= 61)
             {
                 tempItemHolder = itemPool.GetPowerUp(1);
                 itemSpawn.y += 0.5f;
