@@ -77,7 +77,7 @@ public class SpawnLand : MonoBehaviour
     /// that piece, and two fresh pieces are laid with wider gaps (x1.5 to 1.6). The multiplier
     /// stays in effect until the single-swing path resets it to 1.
     /// </summary>
-    public void RearrangeLandForDoubleSwing(GameObject currentLandPosition)
+    public void RearrangeLandForDoubleSwing(GameObject anchorPiece)
     {
         // Float overload includes both ends, so the multiplier lies in [1.5, 1.6].
         float newGapSizeMultiplier = Random.Range(1.5f, 1.6f);
@@ -90,7 +90,7 @@ public class SpawnLand : MonoBehaviour
         {
             // The anchor piece may lie ahead of the player's x, so it is skipped explicitly;
             // otherwise the new land would have nothing to measure from.
-            if (currentLandPosition == item)
+            if (anchorPiece == item)
                 continue;
             // Pieces are deactivated rather than destroyed because they come from the pool and are
             // reused by GetLandPiece.
@@ -114,7 +114,7 @@ public class SpawnLand : MonoBehaviour
 
         // Restarting from the anchor piece's x discards the positions of the cleared pieces, so
         // the next gap is measured from where the player actually is.
-        landPosition.x = currentLandPosition.transform.position.x;
+        landPosition.x = anchorPiece.transform.position.x;
         // Gap size depends on lastChoice. It is rewound to the size class from three placements
         // back, since the pieces placed after that have just been removed.
         lastChoice = threeChoicesAgo;
@@ -126,7 +126,7 @@ public class SpawnLand : MonoBehaviour
     /// Same rebuild as the double swing but with normal gaps. It also resets the multiplier that a
     /// double swing left raised.
     /// </summary>
-    public void RearrangeLandForSingleSwing(GameObject currentLandPosition)
+    public void RearrangeLandForSingleSwing(GameObject anchorPiece)
     {
         gapSizeMultiplier = 1f;
         landPieces = GameObject.FindGameObjectsWithTag("LandPrefab");
@@ -135,7 +135,7 @@ public class SpawnLand : MonoBehaviour
 
         foreach (var item in landPieces)//return all land pieces ahead of you to the pool
         {
-            if (currentLandPosition == item)
+            if (anchorPiece == item)
                 continue;
             if (item.transform.position.x > player.transform.position.x)
                 item.SetActive(false);
@@ -151,7 +151,7 @@ public class SpawnLand : MonoBehaviour
                 item.SetActive(false);
         }
 
-        landPosition.x = currentLandPosition.transform.position.x;
+        landPosition.x = anchorPiece.transform.position.x;
         lastChoice = threeChoicesAgo;
         GenerateNewLand();
         GenerateNewLand();
