@@ -205,9 +205,9 @@ public class ArcherModelControls : MonoBehaviour {
 	/// </summary>
 	public void LoadPlayerApperance(){
 		int playerArmor;
-		int.TryParse(SecurePlayerPrefs.GetString("armor",0.ToString(),password), out playerArmor);
+		int.TryParse(SecurePlayerPrefs.GetString("armor","0",password), out playerArmor);
 		int playerBowSkin;
-		int.TryParse(SecurePlayerPrefs.GetString("bow",0.ToString(),password), out playerBowSkin);
+		int.TryParse(SecurePlayerPrefs.GetString("bow","0",password), out playerBowSkin);
 		playerApperance.setPlayerArmor(playerArmor);
 		playerBow.ChangeBowSkin(playerBowSkin);
 	}

@@ -49,8 +49,7 @@ public static class SecurePlayerPrefs
     public static bool HasKey(string key)
     {
         var hashedKey = GenerateMD5(key);
-        var retVal = PlayerPrefs.HasKey(hashedKey);
-        return retVal;
+        return PlayerPrefs.HasKey(hashedKey);
     }
     
     private static string GenerateMD5(string text)

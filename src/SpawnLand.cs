@@ -80,8 +80,7 @@ public class SpawnLand : MonoBehaviour
     public void RearrangeLandForDoubleSwing(GameObject anchorPiece)
     {
         // Float overload includes both ends, so the multiplier lies in [1.5, 1.6].
-        float newGapSizeMultiplier = Random.Range(1.5f, 1.6f);
-        gapSizeMultiplier = newGapSizeMultiplier;
+        gapSizeMultiplier = Random.Range(1.5f, 1.6f);
         landPieces = GameObject.FindGameObjectsWithTag("LandPrefab");
         Gems = GameObject.FindGameObjectsWithTag("Gem");
         Enemies = GameObject.FindGameObjectsWithTag("Enemy");

@@ -435,8 +435,7 @@ public class UIControl : MonoBehaviour {
 	//Method to trigger headshot
 	public void TriggerBoomHeadshot(Vector3 enemyPosition){
 		if (!mainScreen) {
-			Vector3 globalPos = enemyPosition;
-			Vector3 localPos = Camera.main.WorldToScreenPoint (globalPos);
+			Vector3 localPos = Camera.main.WorldToScreenPoint (enemyPosition);
 			// Places the text 80 px above the enemy's screen position.
 			headshotText.transform.position = new Vector3 (localPos.x, localPos.y + 80f, localPos.z);
 			StartCoroutine (FlashHeadshotText ());
@@ -486,7 +485,7 @@ public class UIControl : MonoBehaviour {
 	void  Update () {
 		// "N0" rounds to no decimals and adds group separators, e.g. 1234.6 shows as "1,235". The
 		// text is set before this frame's increase, so it trails by one frame.
-		score.text = string.Empty + scoreCount.ToString ("N0");
+		score.text = scoreCount.ToString ("N0");
 
 		//Calculations for updating score based on time spent alive
 		if (startGame && !endGame) {
